@@ -253,6 +253,7 @@ public static class Program
         zombie.AddComponent<Animator>();
         zombie.AddComponent<AudioSource>();
         Make("Body", zombie).AddComponent<vp_SurfaceIdentifier>();
+        spawner.ZombiePrefab = zombie;
 
         GameScoreManagerScript score = controller.AddComponent<GameScoreManagerScript>();
         score.Player = player;

@@ -483,6 +483,9 @@ public class EnemyTarget : vp_DamageHandler {
         agent.speed = 0;
         StartCoroutine("DestroyGameObject");
 
+        GamePlayController.GetComponent<GameScoreManagerScript>().UpdateScore(Zombiepoints);
+        GamePlayController.GetComponent<GameScoreManagerScript>().UpdateZombiesKilled();
+
 
 
     }

@@ -114,9 +114,11 @@ public class GameManager : MonoBehaviour {
 					pause.istru = false;
 					break;
 			case 2:
+					Time.timeScale = 1;
 					SceneManager.LoadScene("GamePlay");
 					break;
 			case 3:
+					Time.timeScale = 1;
 					SceneManager.LoadScene("MainMenu");
 					break;
 			case 4:

@@ -10,6 +10,7 @@ public class GamePlayControllerScript : MonoBehaviour
     public  GameObject[] PlayerSpawnPoints;//Player Spawn points
     public GameObject[] EnemySpawnPoints;//Enemy Spawn Points
     public GameObject Player;
+    public GameObject ZombiePrefab;
 
     int state;
     int spawnPoint;
@@ -78,6 +79,7 @@ public class GamePlayControllerScript : MonoBehaviour
         while (numb < NumberOfZombies)
         {
             int j = Random.Range(0, ZombiespawnIntManager);//location of spawn
+            SpawnZombie(j);
 
             numb++;
         }
@@ -148,11 +150,19 @@ public class GamePlayControllerScript : MonoBehaviour
 
         int numb = 0;
         int randZombie = Random.Range(0, 3);// choose spwnpoint randomaly
+        SpawnZombie(randZombie);
 
         
         StartCoroutine("SlowEnemySpawnOnPoints"); //recall same coroutine for loop
 
 
+    }
+
+    void SpawnZombie(int location)// zombie at a location of the active enemy spawn group, chasing the player
+    {
+        GameObject zombie = Instantiate(ZombiePrefab, EnemySpawnPoints[spawnPoint].transform.GetChild(location).position, Quaternion.identity);
+        zombie.GetComponent<EnemyTarget>().target = Player;
+        zombie.GetComponent<EnemyTarget>().GamePlayController = gameObject;
     }
 
 

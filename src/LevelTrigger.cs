@@ -29,7 +29,7 @@ public class LevelTrigger : MonoBehaviour
 		Debug.Log("ringNo : " + ringNo);
 		
 		cashText = GameObject.FindWithTag("score").GetComponent<Text>();
-		cashText.text = PlayerPrefs.GetInt("Totalcash", 0).ToString();
+		cashText.text = PlayerPrefs.GetInt("TotalCash", 0).ToString();
 		
 	}
 

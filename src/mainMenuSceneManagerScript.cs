@@ -86,6 +86,7 @@ public class mainMenuSceneManagerScript : MonoBehaviour
 
         MainMenuObject.SetActive(false);
         WeaponMenuObject.SetActive(false);
+        SelectLevel.SetActive(true);
     }
 
     public void WeaponSelect()

@@ -151,6 +151,7 @@ public class GamePlayTests
     public void LevelDialogsPauseResumeAndLeave()
     {
         Game.Reset();
+        PlayerPrefs.SetInt("TotalCash", 1);
         Game.Playing("click GameManager ClickEvents 0");
         Assert.NotNull(Game.Obj("PauseDialog"));
         Assert.Equal(0f, Time.timeScale);
@@ -171,6 +172,13 @@ public class GamePlayTests
 
         Game.Run("scene GamePlay", "wait 0.1", "key Escape", "wait 0.1", "click GameManager ExitYes", "wait 0.1");
         Assert.Equal(1, Engine.ActiveScene);
+
+        Game.Run("scene GamePlay", "wait 0.1", "click GameManager ClickEvents 0", "click GameManager ClickEvents 2", "wait 0.1");
+        Assert.Equal(2, Engine.ActiveScene);
+        Assert.Equal(1f, Time.timeScale);
+        Game.Run("click GameManager ClickEvents 0", "click GameManager ClickEvents 3", "wait 0.1");
+        Assert.Equal(1, Engine.ActiveScene);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -178,7 +186,9 @@ public class GamePlayTests
     {
         Game.Reset();
         PlayerPrefs.SetInt("TotalCash", 30);
-        Game.Start("GamePlay", "wait 0.1", "touch Enemy");
+        Game.Start("GamePlay", "wait 0.1");
+        Assert.Equal("30", Game.Text("Cash"));
+        Game.Run("touch Enemy");
         Assert.Equal(-20, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal("-20", Game.Text("Cash"));
         Game.Run("touch Enemy");

@@ -35,6 +35,7 @@ public class MenuTests
 
         Game.Run("click Menu LevelSelection");
         Assert.Null(Game.Obj("WeaponMenu"));
+        Assert.NotNull(Game.Obj("SelectLevel"));
     }
 
     [Fact]

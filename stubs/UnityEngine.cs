@@ -139,15 +139,9 @@ namespace UnityEngine
 
         // A component's name is its object's.
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObject.SendMessage(methodName, value, options);
-        }
 
         internal virtual Component Clone() { return (Component)MemberwiseClone(); }
     }
@@ -386,7 +380,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { values[name] = value; }
         public void SetBool(string name, bool value) { values[name] = value; }
         public int GetInteger(string name) { return values.TryGetValue(name, out object v) ? (int)v : 0; }
-        public bool GetBool(string name) { return values.TryGetValue(name, out object v) && (bool)v; }
 
         internal override Component Clone()
         {

@@ -114,7 +114,9 @@ public class MenuTests
         Assert.Equal(700, PlayerPrefs.GetInt("TotalCash"));
 
         shop.OnPurchaseComplete(new Product("remove_ads"));
-        string output = Game.Run("wait 0.1", "click Menu GamePlayJump", "wait 1.1");
+        Game.Run("wait 0.1");
+        Assert.Null(Game.Obj("RemoveAds"));
+        string output = Game.Run("click Menu GamePlayJump", "wait 1.1");
         Assert.Equal(1, PlayerPrefs.GetInt("ads"));
         Assert.DoesNotContain("ad: interstitial", output);
         Assert.DoesNotContain("ad: banner TOP", output);

@@ -534,11 +534,13 @@ namespace UnityEngine
 
         internal static void Sleep(GameObject o)
         {
-            foreach (MonoBehaviour script in o.components.OfType<MonoBehaviour>().ToList())
-            {
-                if (script.awoken && script.enabled) Send(script, "OnDisable", new object[0]);
-                StopCoroutines(script);
-            }
+            foreach (MonoBehaviour script in o.components.OfType<MonoBehaviour>().ToList()) Sleep(script);
+        }
+
+        static void Sleep(MonoBehaviour script)
+        {
+            if (script.awoken && script.enabled) Send(script, "OnDisable", new object[0]);
+            StopCoroutines(script);
         }
 
         internal static void StopCoroutines(MonoBehaviour script)
@@ -562,11 +564,7 @@ namespace UnityEngine
             }
             else if (target is Component c)
             {
-                if (c is MonoBehaviour script)
-                {
-                    if (script.awoken && script.enabled && c.gameObject.activeInHierarchy) Send(script, "OnDisable", new object[0]);
-                    StopCoroutines(script);
-                }
+                if (c is MonoBehaviour script && c.gameObject.activeInHierarchy) Sleep(script);
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
             }

@@ -122,7 +122,7 @@ public class AdsManager : UnityEngine.MonoBehaviour
 
                 if (advertiser != null)
                 {
-                    intersialClosed += OnInterstitialClosed;
+                    intersialClosed = OnInterstitialClosed;
                     advertiser.advertiserScript.ShowInterstitial(intersialClosed);
                 }
             }
@@ -130,7 +130,7 @@ public class AdsManager : UnityEngine.MonoBehaviour
             {
                 if (Advertisements.Instance.IsInterstitialAvailable())
                 {
-                    intersialClosed += OnInterstitialClosed;
+                    intersialClosed = OnInterstitialClosed;
                     Advertisements.Instance.ShowInterstitial(intersialClosed);
                 }
             }
@@ -177,6 +177,7 @@ public class AdsManager : UnityEngine.MonoBehaviour
 
     public void rewardvideo()
     {
+        onRewardedVideoComplete = null;
         Advertisements.Instance.ShowRewardedVideo(GleyMobileAds.SupportedAdvertisers.Unity, OnRewardedVideoComplete);
     }
 

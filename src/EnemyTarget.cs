@@ -89,8 +89,8 @@ public class EnemyTarget : vp_DamageHandler {
 
         agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
 
-        // This value is used only on the way to a diversion point; Update raises it to 2 once the
-        // zombie heads for the target.
+        // This value is used on the way to a diversion point; Update sets it to 1 there and to 2
+        // once the zombie heads for the target.
         agent.stoppingDistance = 1;
 
         ZombieAnimator = GetComponent<Animator>();
@@ -110,6 +110,7 @@ public class EnemyTarget : vp_DamageHandler {
             dis = Vector3.Distance(transform.position, Diversion[random].transform.position);
 
             agent.SetDestination(Diversion[random].transform.position);
+            agent.stoppingDistance = 1;
 
             if (dis < 1.0f)
             {
@@ -441,8 +442,8 @@ public class EnemyTarget : vp_DamageHandler {
 
     /// <summary>
     /// Every hit subtracts exactly 1, whatever damageInfo holds, so MaxHealth is really a hit
-    /// count. The death flag stops later hits from calling Die again during the 3-second destroy
-    /// delay.
+    /// count. The death flag, also set by DieBySource, stops later hits and grenades from calling
+    /// Die again during the 3-second destroy delay.
     /// </summary>
     public override void Damage(vp_DamageInfo damageInfo)
     {
@@ -515,6 +516,12 @@ public class EnemyTarget : vp_DamageHandler {
         Debug.Log("DieByNade");
         // Both sources are set before Die so the killing source is recorded.
         OriginalSource = Source = source;
-        Die();
+
+        if (death)
+        {
+            death = false;
+
+            Die();
+        }
     }
 }

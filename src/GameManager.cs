@@ -93,6 +93,7 @@ public class GameManager : MonoBehaviour {
 	}
 	public void ExitYes()
 	{
+		Time.timeScale = 1;
 		SceneManager.LoadScene("MainMenu");
 	}
 	public void ExitNo()
@@ -126,6 +127,7 @@ public class GameManager : MonoBehaviour {
 					// the menu. For example, Level 2 becomes 3.
 					PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level", 0) + 1);
 					PlayerPrefs.SetInt("Next",1);
+					Time.timeScale = 1;
 					SceneManager.LoadScene("MainMenu");
 					break;
 			case 5:

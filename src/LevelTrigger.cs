@@ -80,7 +80,7 @@ public class LevelTrigger : MonoBehaviour
 		if(col.gameObject.tag == "ship")
 		{
 			GameManager.Instance.gameOverDialogue.SetActive(true);
-			plyr.gameObject.transform.Find(name = "All Audio Sources").gameObject.SetActive(false);
+			plyr.gameObject.transform.Find("All Audio Sources").gameObject.SetActive(false);
 		}
 	}
 
@@ -88,7 +88,7 @@ public class LevelTrigger : MonoBehaviour
 	{
 		GameManager.Instance.LevelCompleteDialogue.SetActive(true);
 		Debug.Log("Level");
-		plyr.gameObject.transform.Find(name = "All Audio Sources").gameObject.SetActive(false);
+		plyr.gameObject.transform.Find("All Audio Sources").gameObject.SetActive(false);
 	}
 
 	void trigChange()

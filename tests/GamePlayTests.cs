@@ -165,13 +165,15 @@ public class GamePlayTests
         Assert.Null(Game.Obj("ExitDialog"));
 
         Assert.Contains("open url: itms-apps://", Game.Run("click GameManager ClickEvents 5"));
-        Game.Run("click GameManager ClickEvents 4", "wait 0.1");
+        Game.Run("click GameManager ClickEvents 0", "click GameManager ClickEvents 4", "wait 0.1");
         Assert.Equal(1, Engine.ActiveScene);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal(1, PlayerPrefs.GetInt("Level"));
         Assert.Equal(1, PlayerPrefs.GetInt("Next"));
 
-        Game.Run("scene GamePlay", "wait 0.1", "key Escape", "wait 0.1", "click GameManager ExitYes", "wait 0.1");
+        Game.Run("scene GamePlay", "wait 0.1", "click GameManager ClickEvents 0", "key Escape", "wait 0.1", "click GameManager ExitYes", "wait 0.1");
         Assert.Equal(1, Engine.ActiveScene);
+        Assert.Equal(1f, Time.timeScale);
 
         Game.Run("scene GamePlay", "wait 0.1", "click GameManager ClickEvents 0", "click GameManager ClickEvents 2", "wait 0.1");
         Assert.Equal(2, Engine.ActiveScene);

@@ -72,6 +72,11 @@ public class ZombieTests
         Assert.True(Vector3.Distance(enemy.transform.position, Game.Obj("Player").transform.position) > 20f);
         Game.Run("wait 10");
         Assert.False(enemy.check);
+
+        Game.Run("wait 10");
+        enemy.check = true;
+        Game.Run("wait 20");
+        Assert.False(enemy.check);
     }
 
     [Fact]

@@ -42,9 +42,7 @@ public class EnemyTarget : vp_DamageHandler {
             case 1://runner
 
                 // The int overload of Random.Range excludes the max, so this gives 1-6.
-                int random = Random.Range(1, 7);
-
-                state = random;//random number for diffrent animation kind runner
+                state = Random.Range(1, 7);//random number for diffrent animation kind runner
 
                 break;
 
@@ -73,8 +71,7 @@ public class EnemyTarget : vp_DamageHandler {
             case 4:
 
                 // Gives 2 or 3.
-                int random3 = Random.Range(2, 4);
-                state = random3;
+                state = Random.Range(2, 4);
                 break;
         }
 

@@ -44,7 +44,7 @@ public class GameOverDialogScript : MonoBehaviour
         DialogScoreText.text = GameScoreText.text;//assigning Score Text
         // int.Parse throws if the score text is not a plain integer. Integer division: a score of
         // 25 gives 12 coins.
-        int scoreInt = int.Parse(GameScoreText.text.ToString()) / 2;
+        int scoreInt = int.Parse(GameScoreText.text) / 2;
 
         DialogCoinsText.text = scoreInt.ToString();//coins equal scorecoindiwded by 2
         DialogZombiesKilled.text = GameZombiesKilled.text;//zombie killed in gameplay
@@ -55,7 +55,7 @@ public class GameOverDialogScript : MonoBehaviour
 
         playerPreference.GetComponent<playerPreferenceManagerScript>().SetTotalCoins(scoreInt);//settting all time coins of player
 
-        playerPreference.GetComponent<playerPreferenceManagerScript>().SetTotalZombieKill(int.Parse(GameZombiesKilled.text.ToString()));// setting all time killed zombies
+        playerPreference.GetComponent<playerPreferenceManagerScript>().SetTotalZombieKill(int.Parse(GameZombiesKilled.text));// setting all time killed zombies
 
         Debug.Log(killed);
 
@@ -183,7 +183,7 @@ public class GameOverDialogScript : MonoBehaviour
         // total is a float so the division below is not truncated. Example: 30 stored + 15 this
         // game over a bound of 50 gives 0.9. The sum can pass the bound (18 + 10 over 20 = 1.4),
         // and Image clamps fillAmount to 0-1, so the bar shows full.
-        float total = totalKillzed + int.Parse(GameZombiesKilled.text.ToString());
+        float total = totalKillzed + int.Parse(GameZombiesKilled.text);
 
         total = total / AchievementUpperValue;
 
@@ -295,14 +295,14 @@ public class GameOverDialogScript : MonoBehaviour
             addrank = 14;
 
 
-        Debug.Log("total Killed " + totalKillzed + " " + int.Parse(GameZombiesKilled.text.ToString()) + " Achievement" + RankUpperValue);
+        Debug.Log("total Killed " + totalKillzed + " " + int.Parse(GameZombiesKilled.text) + " Achievement" + RankUpperValue);
         Debug.Log("Rank " + addrank);
 
-        currentRank.text = "" + addrank.ToString();
+        currentRank.text = addrank.ToString();
 
-        Golds.text = "" + totalGold.ToString();
+        Golds.text = totalGold.ToString();
 
-        total = totalKillzed + int.Parse(GameZombiesKilled.text.ToString());
+        total = totalKillzed + int.Parse(GameZombiesKilled.text);
         total = total / RankUpperValue;
 
         DialogRankProgress.GetComponent<Image>().fillAmount = total;

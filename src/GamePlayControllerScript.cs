@@ -148,7 +148,6 @@ public class GamePlayControllerScript : MonoBehaviour
                 break;
         }
 
-        int numb = 0;
         int randZombie = Random.Range(0, 3);// choose spwnpoint randomaly
         SpawnZombie(randZombie);
 

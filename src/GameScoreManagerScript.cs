@@ -47,7 +47,7 @@ public class GameScoreManagerScript : MonoBehaviour {
         float guiTime = startTime++;
         int minutes = (int)guiTime / 60;
         int seconds = (int)guiTime % 60;
-        TimeText.text = string.Format("{0:00}" + ":" + "{1:00}", minutes, seconds);
+        TimeText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 
         if (health > 0)
         {

@@ -72,7 +72,7 @@ public class LevelTrigger : MonoBehaviour
 			if(PlayerPrefs.GetInt("TotalCash",0)>0)
 			{
 				Debug.Log("Level Failed");
-				PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash",0)-(50));
+				PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash",0)-50);
 				cashText.text = PlayerPrefs.GetInt("TotalCash",0).ToString();
 			}
 			
@@ -80,7 +80,7 @@ public class LevelTrigger : MonoBehaviour
 		if(col.gameObject.tag == "ship")
 		{
 			GameManager.Instance.gameOverDialogue.SetActive(true);
-			plyr.gameObject.transform.Find("All Audio Sources").gameObject.SetActive(false);
+			plyr.transform.Find("All Audio Sources").gameObject.SetActive(false);
 		}
 	}
 
@@ -88,7 +88,7 @@ public class LevelTrigger : MonoBehaviour
 	{
 		GameManager.Instance.LevelCompleteDialogue.SetActive(true);
 		Debug.Log("Level");
-		plyr.gameObject.transform.Find("All Audio Sources").gameObject.SetActive(false);
+		plyr.transform.Find("All Audio Sources").gameObject.SetActive(false);
 	}
 
 	void trigChange()

@@ -69,7 +69,7 @@ public class ammoAddScript : vp_Component {
             // matches and nothing is charged.
             int tAmmoPrice = 10;
 
-            string tWeaponName = m_FPPlayer.CurrentWeaponName.Get().ToString();
+            string tWeaponName = m_FPPlayer.CurrentWeaponName.Get();
 
             //pistol + 10
             if (tWeaponName == "1Pistol")
@@ -98,8 +98,6 @@ public class ammoAddScript : vp_Component {
 
             for (int i = 0; i < theInventory.InternalUnitBanks.Count; i++)
             {
-                vp_UnitBankInstance tBank = null;
-
                 // Gold must exceed the price, not just equal it. With 2 gold a pistol refill is
                 // refused; with 3 it succeeds and leaves 1.
                 if (theInventory.InternalUnitBanks[i].UnitType.name == tGunType && pPmS.GetTotalGolds() > tAmmoPrice)
@@ -108,8 +106,7 @@ public class ammoAddScript : vp_Component {
                     coins.text = "" + pPmS.GetTotalGolds();
 
                     GetComponent<AudioSource>().PlayOneShot(coinSound);
-                    tBank = theInventory.InternalUnitBanks[i];
-                    m_Inventory.TryGiveUnits(tBank, tGunCount);
+                    m_Inventory.TryGiveUnits(theInventory.InternalUnitBanks[i], tGunCount);
                 }
             }
 

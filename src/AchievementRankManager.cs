@@ -8,7 +8,7 @@ public class AchievementRankManager : MonoBehaviour
 {
     public GameObject achievement, rank, credit, Earncoin;
 
-    bool AniCheck, RankCheck, CreditCheck, EarnCoinCheck;
+    bool AchievementCheck, RankCheck, CreditCheck, EarnCoinCheck;
 
     public AudioClip ClickSound;
 
@@ -81,10 +81,10 @@ public class AchievementRankManager : MonoBehaviour
     public void AchievementChecker()
     {
         GetComponent<AudioSource>().PlayOneShot(ClickSound);
-        if (!AniCheck)
+        if (!AchievementCheck)
         {
             activateAchievement();
-            AniCheck = true;
+            AchievementCheck = true;
 
             if (RankCheck == true)
             {
@@ -101,7 +101,7 @@ public class AchievementRankManager : MonoBehaviour
         else
         {
             de_activateAchievement();
-            AniCheck = false;
+            AchievementCheck = false;
         }
     }
 
@@ -113,10 +113,10 @@ public class AchievementRankManager : MonoBehaviour
             activateRank();
             RankCheck = true;
 
-            if (AniCheck == true)
+            if (AchievementCheck == true)
             {
                 de_activateAchievement();
-                AniCheck = false;
+                AchievementCheck = false;
             }
 
             if (EarnCoinCheck == true)
@@ -139,10 +139,10 @@ public class AchievementRankManager : MonoBehaviour
             activateEarnCoins();
             EarnCoinCheck = true;
 
-            if (AniCheck == true)
+            if (AchievementCheck == true)
             {
                 de_activateAchievement();
-                AniCheck = false;
+                AchievementCheck = false;
             }
 
             if (RankCheck == true)

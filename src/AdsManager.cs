@@ -3,7 +3,7 @@ using System;
 
 public class AdsManager : UnityEngine.MonoBehaviour
 {
-    UnityAction intersialClosed;
+    UnityAction interstitialClosed;
     System.Action<bool> onRewardedVideoComplete;
 
     private static UnityEngine.GameObject go;
@@ -122,16 +122,16 @@ public class AdsManager : UnityEngine.MonoBehaviour
 
                 if (advertiser != null)
                 {
-                    intersialClosed = OnInterstitialClosed;
-                    advertiser.advertiserScript.ShowInterstitial(intersialClosed);
+                    interstitialClosed = OnInterstitialClosed;
+                    advertiser.advertiserScript.ShowInterstitial(interstitialClosed);
                 }
             }
             else
             {
                 if (Advertisements.Instance.IsInterstitialAvailable())
                 {
-                    intersialClosed = OnInterstitialClosed;
-                    Advertisements.Instance.ShowInterstitial(intersialClosed);
+                    interstitialClosed = OnInterstitialClosed;
+                    Advertisements.Instance.ShowInterstitial(interstitialClosed);
                 }
             }
         }

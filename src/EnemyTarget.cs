@@ -16,8 +16,8 @@ public class EnemyTarget : vp_DamageHandler {
     int innerState;
     public bool check = false;
     bool attackCheck;
-    int random;
-    bool death = true;
+    int diversionIndex;
+    bool alive = true;
     private UnityEngine.AI.NavMeshAgent agent;
     private Animator ZombieAnimator;
 
@@ -82,7 +82,7 @@ public class EnemyTarget : vp_DamageHandler {
         innerState = 1;
         attackCheck = false;
         // Gives 0-7, so Diversion needs at least 8 entries whenever check is set.
-        random = Random.Range(0, 8);
+        diversionIndex = Random.Range(0, 8);
 
         agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
 
@@ -104,9 +104,9 @@ public class EnemyTarget : vp_DamageHandler {
         // 1 unit of that point it clears the flag and goes back to the target.
         if (check)
         {
-            dis = Vector3.Distance(transform.position, Diversion[random].transform.position);
+            dis = Vector3.Distance(transform.position, Diversion[diversionIndex].transform.position);
 
-            agent.SetDestination(Diversion[random].transform.position);
+            agent.SetDestination(Diversion[diversionIndex].transform.position);
             agent.stoppingDistance = 1;
 
             if (dis < 1.0f)
@@ -429,9 +429,9 @@ public class EnemyTarget : vp_DamageHandler {
     /// </summary>
     public void EnemyAttackPlayer()// damage function
     {
-        float dis1 = Vector3.Distance(transform.position, target.transform.position);
+        float distance = Vector3.Distance(transform.position, target.transform.position);
 
-        if (dis1 < 2.0f)
+        if (distance < 2.0f)
         {
             target.SendMessage("Damage", 1.0f, SendMessageOptions.DontRequireReceiver);
         }
@@ -439,17 +439,17 @@ public class EnemyTarget : vp_DamageHandler {
 
     /// <summary>
     /// Every hit subtracts exactly 1, whatever damageInfo holds, so MaxHealth is really a hit
-    /// count. The death flag, also set by DieBySource, stops later hits and grenades from calling
-    /// Die again during the 3-second destroy delay.
+    /// count. The alive flag, also cleared by DieBySource, stops later hits and grenades from
+    /// calling Die again during the 3-second destroy delay.
     /// </summary>
     public override void Damage(vp_DamageInfo damageInfo)
     {
         MaxHealth -= 1;
 
 
-        if (MaxHealth <= 0 && death)
+        if (MaxHealth <= 0 && alive)
         {
-            death = false;
+            alive = false;
 
             Die();
         }
@@ -460,9 +460,9 @@ public class EnemyTarget : vp_DamageHandler {
 
         GetComponent<AudioSource>().PlayOneShot(dieSound);//play die sound
 
-        vp_SurfaceIdentifier surfce = GetComponentInChildren<vp_SurfaceIdentifier>();
+        vp_SurfaceIdentifier surface = GetComponentInChildren<vp_SurfaceIdentifier>();
 
-        Destroy(surfce);//destroy surface identifier
+        Destroy(surface);//destroy surface identifier
         // Gives 0 or 1, picking one of two death animations with about even odds.
         int DeathRandom = Random.Range(0,2);
 
@@ -514,9 +514,9 @@ public class EnemyTarget : vp_DamageHandler {
         // Both sources are set before Die so the killing source is recorded.
         OriginalSource = Source = source;
 
-        if (death)
+        if (alive)
         {
-            death = false;
+            alive = false;
 
             Die();
         }

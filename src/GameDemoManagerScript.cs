@@ -121,9 +121,9 @@ public class GameDemoManagerScript : MonoBehaviour {
     /// Expects a child named "Text" with a Text component; if it is missing, Find returns null and
     /// this throws.
     /// </summary>
-    private void DialogBoxOpen(string s)
+    private void DialogBoxOpen(string message)
     {
-        Dialog.transform.Find("Text").GetComponent<Text>().text = s;
+        Dialog.transform.Find("Text").GetComponent<Text>().text = message;
         // The animator switches on the "check" value: 1 shows the box, 2 hides it.
         Dialog.GetComponent<Animator>().SetInteger("check", 1);
     }

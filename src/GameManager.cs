@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour {
 
 	public GameObject[] PlayerPos;
 
-	int vindex;
+	int vehicleIndex;
 	int levelValue;
 
 	public GameObject PauseDialogue;
@@ -30,13 +30,13 @@ public class GameManager : MonoBehaviour {
 		// SpawnPlayer must run first because SetTimerValue switches on the levelValue it reads.
 		SpawnPlayer();
 		SetTimerValue();
-		falseDialague();
+		HideDialogues();
 		Instance = this;
 	}
 
 	void Start ()
 	{
-		falseDialague();
+		HideDialogues();
 		Debug.Log("Awake");
 		plyr = GameObject.FindGameObjectWithTag("Player");
 	}
@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour {
 		ExitGameDialogue();
 	}
 
-	void falseDialague()
+	void HideDialogues()
 	{
 		print("Game Manager");
 		PauseDialogue.SetActive(false);
@@ -57,23 +57,23 @@ public class GameManager : MonoBehaviour {
 
 	void SpawnPlayer()
 	{
-		vindex = PlayerPrefs.GetInt("VehicleIndex");
+		vehicleIndex = PlayerPrefs.GetInt("VehicleIndex");
 		// The stored level indexes both PlayerPos and levels, so it must be below both array
 		// lengths.
 		levelValue = PlayerPrefs.GetInt("Level", 0);
-		print("Vindex" + vindex);
+		print("Vindex" + vehicleIndex);
 		print("level" + levelValue);
 		Debug.Log("Level Value = " + levelValue);
 
 		// Everything is switched off first so only the chosen spawn and level stay active.
-		foreach (GameObject playerlist in PlayerPos)
+		foreach (GameObject playerPos in PlayerPos)
 		{
-			playerlist.SetActive(false);
+			playerPos.SetActive(false);
             
         }
-        foreach (GameObject levellist in levels)
+        foreach (GameObject level in levels)
         {
-            levellist.SetActive(false);
+            level.SetActive(false);
         }
 
         Debug.Log("Level Value :" + levelValue);
@@ -101,9 +101,9 @@ public class GameManager : MonoBehaviour {
 		exitGameDialague.SetActive(false);
 	}
 
-	public void ClickEvents(int name)
+	public void ClickEvents(int index)
 	{
-		switch(name)
+		switch(index)
 		{
 			case 0:
 					// A timeScale of 0 stops physics and scaled time while the pause dialog shows.

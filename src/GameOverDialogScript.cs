@@ -38,7 +38,7 @@ public class GameOverDialogScript : MonoBehaviour
     {
         // Read before SetTotalZombieKill below, so this excludes the current game's kills. The
         // progress sums add them back.
-        int totalKillzed = playerPreference.GetComponent<playerPreferenceManagerScript>().GetTotalZombieKill();//get all time total killed
+        int totalKilled = playerPreference.GetComponent<playerPreferenceManagerScript>().GetTotalZombieKill();//get all time total killed
 
         DialogTimeText.text = GameTime.text;//assigning Time
         DialogScoreText.text = GameScoreText.text;//assigning Score Text
@@ -101,75 +101,75 @@ public class GameOverDialogScript : MonoBehaviour
 
         // The first matching branch wins, so the overlapping lower bounds of later branches never
         // take effect. Above 2000 stored kills AchievementUpperValue stays 0.
-        if (totalKillzed >= 0 && totalKillzed <= 20)
+        if (totalKilled >= 0 && totalKilled <= 20)
         {
 
             AchievementUpperValue = 20;
 
         }
-        else if (totalKillzed >= 21 && totalKillzed <= 50)
+        else if (totalKilled >= 21 && totalKilled <= 50)
         {
 
             AchievementUpperValue = 50;
         }
 
-        else if (totalKillzed >= 41 && totalKillzed <= 100)
+        else if (totalKilled >= 41 && totalKilled <= 100)
         {
 
             AchievementUpperValue = 100;
         }
-        else if (totalKillzed >= 81 && totalKillzed <= 150)
+        else if (totalKilled >= 81 && totalKilled <= 150)
         {
 
             AchievementUpperValue = 150;
         }
-        else if (totalKillzed >= 121 && totalKillzed <= 200)
+        else if (totalKilled >= 121 && totalKilled <= 200)
         {
 
             AchievementUpperValue = 200;
         }
-        else if (totalKillzed >= 161 && totalKillzed <= 200)
+        else if (totalKilled >= 161 && totalKilled <= 200)
         {
 
             AchievementUpperValue = 200;
         }
-        else if (totalKillzed >= 201 && totalKillzed <= 240)
+        else if (totalKilled >= 201 && totalKilled <= 240)
         {
 
             AchievementUpperValue = 240;
         }
-        else if (totalKillzed >= 241 && totalKillzed <= 280)
+        else if (totalKilled >= 241 && totalKilled <= 280)
         {
 
             AchievementUpperValue = 280;
         }
-        else if (totalKillzed >= 281 && totalKillzed <= 300)
+        else if (totalKilled >= 281 && totalKilled <= 300)
         {
 
             AchievementUpperValue = 300;
         }
-        else if (totalKillzed >= 301 && totalKillzed <= 500)
+        else if (totalKilled >= 301 && totalKilled <= 500)
         {
 
             AchievementUpperValue = 500;
         }
         
-        else if (totalKillzed >= 501 && totalKillzed <= 800)
+        else if (totalKilled >= 501 && totalKilled <= 800)
         {
 
             AchievementUpperValue = 800;
         }
-        else if (totalKillzed >= 801 && totalKillzed <= 900)
+        else if (totalKilled >= 801 && totalKilled <= 900)
         {
 
             AchievementUpperValue = 900;
         }
-        else if (totalKillzed >= 901 && totalKillzed <= 1400)
+        else if (totalKilled >= 901 && totalKilled <= 1400)
         {
 
             AchievementUpperValue = 1400;
         }
-        else if (totalKillzed >= 1401 && totalKillzed <= 2000)
+        else if (totalKilled >= 1401 && totalKilled <= 2000)
         {
 
             AchievementUpperValue = 2000;
@@ -183,7 +183,7 @@ public class GameOverDialogScript : MonoBehaviour
         // total is a float so the division below is not truncated. Example: 30 stored + 15 this
         // game over a bound of 50 gives 0.9. The sum can pass the bound (18 + 10 over 20 = 1.4),
         // and Image clamps fillAmount to 0-1, so the bar shows full.
-        float total = totalKillzed + int.Parse(GameZombiesKilled.text);
+        float total = totalKilled + int.Parse(GameZombiesKilled.text);
 
         total = total / AchievementUpperValue;
 
@@ -192,72 +192,72 @@ public class GameOverDialogScript : MonoBehaviour
 
 
 
-        if (totalKillzed >= 0 && totalKillzed <= 20)
+        if (totalKilled >= 0 && totalKilled <= 20)
         {
 
             RankUpperValue = 20;
         }
-        else if (totalKillzed >= 21 && totalKillzed <= 50)
+        else if (totalKilled >= 21 && totalKilled <= 50)
         {
 
             RankUpperValue = 50;
         }
 
-        else if (totalKillzed >= 51 && totalKillzed <= 100)
+        else if (totalKilled >= 51 && totalKilled <= 100)
         {
 
             RankUpperValue = 100;
         }
-        else if (totalKillzed >= 101 && totalKillzed <= 200)
+        else if (totalKilled >= 101 && totalKilled <= 200)
         {
 
             RankUpperValue = 200;
         }
-        else if (totalKillzed >= 201 && totalKillzed <= 300)
+        else if (totalKilled >= 201 && totalKilled <= 300)
         {
 
             RankUpperValue = 300;
         }
-        else if (totalKillzed >= 301 && totalKillzed <= 400)
+        else if (totalKilled >= 301 && totalKilled <= 400)
         {
 
             RankUpperValue = 400;
         }
-        else if (totalKillzed >= 400 && totalKillzed <= 500)
+        else if (totalKilled >= 400 && totalKilled <= 500)
         {
 
             RankUpperValue = 500;
         }
-        else if (totalKillzed >= 501 && totalKillzed <= 600)
+        else if (totalKilled >= 501 && totalKilled <= 600)
         {
 
             RankUpperValue = 600;
         }
-        else if (totalKillzed >= 601 && totalKillzed <= 700)
+        else if (totalKilled >= 601 && totalKilled <= 700)
         {
 
             RankUpperValue = 700;
         }
-        else if (totalKillzed >= 701 && totalKillzed <= 800)
+        else if (totalKilled >= 701 && totalKilled <= 800)
         {
             RankUpperValue = 800;
         }
-        else if (totalKillzed >= 801 && totalKillzed <= 900)
+        else if (totalKilled >= 801 && totalKilled <= 900)
         {
 
             RankUpperValue = 900;
         }
-        else if (totalKillzed >= 901 && totalKillzed <= 1000)
+        else if (totalKilled >= 901 && totalKilled <= 1000)
         {
 
             RankUpperValue = 1000;
         }
-        else if (totalKillzed >= 1001 && totalKillzed <= 1500)
+        else if (totalKilled >= 1001 && totalKilled <= 1500)
         {
 
             RankUpperValue = 1500;
         }
-        else if (totalKillzed >= 1501 && totalKillzed <= 2000)
+        else if (totalKilled >= 1501 && totalKilled <= 2000)
         {
 
             RankUpperValue = 2000;
@@ -265,44 +265,44 @@ public class GameOverDialogScript : MonoBehaviour
 
         // Later ifs overwrite earlier ones, so the highest threshold reached wins; e.g. 450 stored
         // kills gives rank 6. Below 20 the rank stays 0.
-        if (totalKillzed >= 20)
+        if (totalKilled >= 20)
             addrank = 1;
-        if (totalKillzed >= 50)
+        if (totalKilled >= 50)
             addrank = 2;
-        if (totalKillzed >= 100)
+        if (totalKilled >= 100)
             addrank = 3;
-        if (totalKillzed >= 200)
+        if (totalKilled >= 200)
             addrank = 4;
-        if (totalKillzed >= 300)
+        if (totalKilled >= 300)
             addrank = 5;
-        if (totalKillzed >= 400)
+        if (totalKilled >= 400)
             addrank = 6;
-        if (totalKillzed >= 500)
+        if (totalKilled >= 500)
             addrank = 7;
-        if (totalKillzed >= 600)
+        if (totalKilled >= 600)
             addrank = 8;
-        if (totalKillzed >= 700)
+        if (totalKilled >= 700)
             addrank = 9;
-        if (totalKillzed >= 800)
+        if (totalKilled >= 800)
             addrank = 10;
-        if (totalKillzed >= 900)
+        if (totalKilled >= 900)
             addrank = 11;
-        if (totalKillzed >= 1000)
+        if (totalKilled >= 1000)
             addrank = 12;
-        if (totalKillzed >= 1500)
+        if (totalKilled >= 1500)
             addrank = 13;
-        if (totalKillzed >= 2000)
+        if (totalKilled >= 2000)
             addrank = 14;
 
 
-        Debug.Log("total Killed " + totalKillzed + " " + int.Parse(GameZombiesKilled.text) + " Achievement" + RankUpperValue);
+        Debug.Log("total Killed " + totalKilled + " " + int.Parse(GameZombiesKilled.text) + " Achievement" + RankUpperValue);
         Debug.Log("Rank " + addrank);
 
         currentRank.text = addrank.ToString();
 
         Golds.text = totalGold.ToString();
 
-        total = totalKillzed + int.Parse(GameZombiesKilled.text);
+        total = totalKilled + int.Parse(GameZombiesKilled.text);
         total = total / RankUpperValue;
 
         DialogRankProgress.GetComponent<Image>().fillAmount = total;

@@ -67,19 +67,19 @@ public class GameOverPauseManagerScript : MonoBehaviour
 
     }
 
-    void callLoadingScreen(int a)
+    void callLoadingScreen(int sceneIndex)
     {
         LoadingScreen.SetActive(true);
         LoadingTextSetter();
-        StartCoroutine(LoadingScreenFunction(a));
+        StartCoroutine(LoadingScreenFunction(sceneIndex));
     }
 
 
-    IEnumerator LoadingScreenFunction(int a)
+    IEnumerator LoadingScreenFunction(int sceneIndex)
     {
         yield return new WaitForSeconds(1f);
 
-        SceneManager.LoadScene(a);
+        SceneManager.LoadScene(sceneIndex);
         yield return null;
     }
 
@@ -88,11 +88,11 @@ public class GameOverPauseManagerScript : MonoBehaviour
     {
 
         // Gives 0-9, and every case sets a tip, so the text is never left null.
-        int a = Random.Range(0, 10);
+        int random = Random.Range(0, 10);
 
         string TextString = null;
 
-        switch (a)
+        switch (random)
         {
             case 0:
                 TextString = "Adjust controll sensitivity from setttings";

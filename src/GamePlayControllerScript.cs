@@ -17,9 +17,9 @@ public class GamePlayControllerScript : MonoBehaviour
 
     float zombieSpawnTime;
 
-    int dificultyTimeStateManager;
+    int difficultyTimeStateManager;
     int NumberOfZombies;
-    int ZombiespawnIntManager;
+    int ZombieSpawnLocationCount;
     float SlowZombieSpawnTime;
     int SingleEnemyFirstTimecheck;
 
@@ -28,16 +28,16 @@ public class GamePlayControllerScript : MonoBehaviour
         // All enemy spawn points are deactivated first, and then only the one with the player's
         // spawn index is reactivated. EnemySpawnPoints therefore needs at least as many entries as
         // PlayerSpawnPoints.
-        spawnenemy();
+        DeactivateEnemySpawnPoints();
 
         spawnPoint = Random.Range(0, PlayerSpawnPoints.Length);
         Player.transform.position = PlayerSpawnPoints[spawnPoint].transform.position;
         EnemySpawnPoints[spawnPoint].SetActive(true);
 
         zombieSpawnTime = 50;
-        dificultyTimeStateManager = 1;
+        difficultyTimeStateManager = 1;
         NumberOfZombies = 2;
-        ZombiespawnIntManager = 3;
+        ZombieSpawnLocationCount = 3;
         SlowZombieSpawnTime = 60;
         SingleEnemyFirstTimecheck = 1;
 
@@ -56,60 +56,60 @@ public class GamePlayControllerScript : MonoBehaviour
       
     }
 
-    void spawnenemy()// Enemy spawning function
+    void DeactivateEnemySpawnPoints()// switches every enemy spawn group off
     {
-        foreach (GameObject spawnpoints in EnemySpawnPoints)
+        foreach (GameObject spawnGroup in EnemySpawnPoints)
         {
-            spawnpoints.SetActive(false);
+            spawnGroup.SetActive(false);
         }
 
     }
 
     /// <summary>
     /// Each cycle waits zombieSpawnTime (50 s) and then raises the difficulty. NumberOfZombies goes
-    /// 2, 4, 6, 8, 10, 12, and ZombiespawnIntManager goes from 3 up to 6 over stages 3-5. Stage 6
-    /// repeats without change.
+    /// 2, 4, 6, 8, 10, 12, and ZombieSpawnLocationCount goes from 3 up to 6 over stages 3-5. Stage
+    /// 6 repeats without change.
     /// </summary>
     IEnumerator EnemySpawnOnPoints()// first less enemys in dalay time.// enemy spawning corountine
     {
         yield return new WaitForSeconds(zombieSpawnTime);//Start time wait
 
-        int numb = 0;//number of zombies
+        int spawned = 0;//number of zombies
 
-        while (numb < NumberOfZombies)
+        while (spawned < NumberOfZombies)
         {
-            int j = Random.Range(0, ZombiespawnIntManager);//location of spawn
-            SpawnZombie(j);
+            int location = Random.Range(0, ZombieSpawnLocationCount);//location of spawn
+            SpawnZombie(location);
 
-            numb++;
+            spawned++;
         }
 
-        switch (dificultyTimeStateManager)//time leveling
+        switch (difficultyTimeStateManager)//time leveling
         {
             case 1:
                 NumberOfZombies = 2;
-                dificultyTimeStateManager = 2;
+                difficultyTimeStateManager = 2;
                 break;
 
             case 2:
                 NumberOfZombies = 4;
-                dificultyTimeStateManager = 3;
+                difficultyTimeStateManager = 3;
                 break;
             case 3:
                 NumberOfZombies = 6;
-                dificultyTimeStateManager = 4;
-                ZombiespawnIntManager += 1;
+                difficultyTimeStateManager = 4;
+                ZombieSpawnLocationCount += 1;
                 break;
 
             case 4:
                 NumberOfZombies = 8;
-                dificultyTimeStateManager = 5;
-                ZombiespawnIntManager += 1;
+                difficultyTimeStateManager = 5;
+                ZombieSpawnLocationCount += 1;
                 break;
             case 5:
                 NumberOfZombies = 10;
-                dificultyTimeStateManager = 6;
-                ZombiespawnIntManager += 1;
+                difficultyTimeStateManager = 6;
+                ZombieSpawnLocationCount += 1;
                 break;
             case 6:
                 NumberOfZombies = 12;

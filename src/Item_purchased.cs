@@ -12,7 +12,7 @@ public class Item_purchased : MonoBehaviour {
         mainMenuSceneManagerScript.instance.adbutton = PlayerPrefs.GetInt("ads", 0);
 
     }
-    void addcoins()
+    void showcoins()
     {
 
         playerPreference.text = "" + playerPreferenceManagerScript.instance.GetTotalCoins();
@@ -31,11 +31,11 @@ public class Item_purchased : MonoBehaviour {
                     break;
                 case "cash1":
                     playerPreferenceManagerScript.instance.SetTotalCoins(200);
-                    addcoins();
+                    showcoins();
                     break;
                 case "cash2":
                     playerPreferenceManagerScript.instance.SetTotalCoins(500);
-                    addcoins();
+                    showcoins();
                     break;
 
             }

@@ -165,54 +165,54 @@ public class LevelTrigger : MonoBehaviour
     {
         // The unlock advances only when the played level equals the stored count, so replays
         // change nothing. For example, level 3 with UnlockLevel 3 stores 4.
-        int aa = PlayerPrefs.GetInt("UnlockLevel", 0);
+        int unlockedLevel = PlayerPrefs.GetInt("UnlockLevel", 0);
 
-		if(levelvalue == 0 && aa == 0)
+		if(levelvalue == 0 && unlockedLevel == 0)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 1);
 		}
                         
-		if(levelvalue == 1 && aa == 1)
+		if(levelvalue == 1 && unlockedLevel == 1)
 		{    
 			PlayerPrefs.SetInt("UnlockLevel", 2);
 		}
-		if(levelvalue == 2 && aa == 2)
+		if(levelvalue == 2 && unlockedLevel == 2)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 3);
 		}
-		if(levelvalue == 3 && aa == 3)
+		if(levelvalue == 3 && unlockedLevel == 3)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 4);
 		}
-		if(levelvalue == 4 && aa == 4)
+		if(levelvalue == 4 && unlockedLevel == 4)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 5);
 		}
-		if(levelvalue == 5 && aa == 5)
+		if(levelvalue == 5 && unlockedLevel == 5)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 6);
 		}
-		if(levelvalue == 6 && aa == 6)
+		if(levelvalue == 6 && unlockedLevel == 6)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 7);
 		}
-		if(levelvalue == 7 && aa == 7)
+		if(levelvalue == 7 && unlockedLevel == 7)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 8);
 		}
-		if(levelvalue == 8 && aa == 8)
+		if(levelvalue == 8 && unlockedLevel == 8)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 9);
 		}
-		if(levelvalue == 9 && aa == 9)
+		if(levelvalue == 9 && unlockedLevel == 9)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 10);
 		}
-		if(levelvalue == 10 && aa == 10)
+		if(levelvalue == 10 && unlockedLevel == 10)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 11);
 		}
-		if(levelvalue == 11 && aa == 11)
+		if(levelvalue == 11 && unlockedLevel == 11)
 		{
 			PlayerPrefs.SetInt("UnlockLevel", 12);
 		}

@@ -10,7 +10,7 @@ public class ammoAddScript : vp_Component {
     public Text coins;
     public AudioClip coinSound;
 
-    private playerPreferenceManagerScript pPmS;
+    private playerPreferenceManagerScript preferenceManager;
     private vp_PlayerInventory m_Inventory;
     private vp_Inventory theInventory;
     public bool check;
@@ -21,8 +21,8 @@ public class ammoAddScript : vp_Component {
     void Awake () {
         m_Inventory = GetComponentInChildren<vp_PlayerInventory>();
         theInventory = (vp_Inventory)FindObjectOfType(typeof(vp_Inventory));
-        pPmS = playerPreference.GetComponent<playerPreferenceManagerScript>();
-        coins.text = "" + pPmS.GetTotalGolds();
+        preferenceManager = playerPreference.GetComponent<playerPreferenceManagerScript>();
+        coins.text = "" + preferenceManager.GetTotalGolds();
     }
 
     /// <summary>
@@ -100,10 +100,10 @@ public class ammoAddScript : vp_Component {
             {
                 // Gold must exceed the price, not just equal it. With 2 gold a pistol refill is
                 // refused; with 3 it succeeds and leaves 1.
-                if (theInventory.InternalUnitBanks[i].UnitType.name == tGunType && pPmS.GetTotalGolds() > tAmmoPrice)
+                if (theInventory.InternalUnitBanks[i].UnitType.name == tGunType && preferenceManager.GetTotalGolds() > tAmmoPrice)
                 {
-                    pPmS.SetTotalGolds(-tAmmoPrice);
-                    coins.text = "" + pPmS.GetTotalGolds();
+                    preferenceManager.SetTotalGolds(-tAmmoPrice);
+                    coins.text = "" + preferenceManager.GetTotalGolds();
 
                     GetComponent<AudioSource>().PlayOneShot(coinSound);
                     m_Inventory.TryGiveUnits(theInventory.InternalUnitBanks[i], tGunCount);

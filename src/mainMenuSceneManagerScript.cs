@@ -160,11 +160,11 @@ public class mainMenuSceneManagerScript : MonoBehaviour
         }
 
     }
-    public void StateCheckerSetterFunction(int a)
+    public void StateCheckerSetterFunction(int stateCheck)
     {
 
         GetComponent<AudioSource>().PlayOneShot(ClickSound);
-        StateCheck = a;
+        StateCheck = stateCheck;
     }
     public void GamePlayJump()
     {
